@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Init : MonoBehaviour 
+{
+	public GameObject[] prefs;
+
+   private void Awake() 
+   {
+		// Instantiated copies are not kept anywhere.
+		foreach(GameObject p in prefs) {
+			GameObject go = (GameObject)Instantiate(p);			
+        }
+		
+	}
+
+}
