@@ -425,7 +425,7 @@ public class BotController : MonoBehaviour {
 
 
        // Wandering and attacks run only while the game is running; the wizard is handled above.
-       if(gm.gameState == GameState.running && !isWiz) {
+       if(gm.gameState == GameManager.GameState.Play && !isWiz) {
 
       if(!isded) {
          if(healthCurrent > 0) {

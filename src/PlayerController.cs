@@ -1,7 +1,5 @@
 using UnityEngine;
-using PathologicalGames;
 using UnityEngine.UI;
-using EasyRoads3Dv3;
 /// <summary>
 /// Player controller. Сontains code for motion, statistics and animation.
 /// </summary>
@@ -1173,7 +1171,7 @@ public class PlayerController : MonoBehaviour
 	void LateUpdate () 
     {
         // Если состояние игры в "Act"
-        if(gm.gameState == GameState.Act)
+        if(gm.gameState == GameManager.GameState.Play)
         {
             // Order matters: the joystick is read first, stats then eating, then movement and
             // animation, and the mission check runs last. Each later step reads eatf, attackf,

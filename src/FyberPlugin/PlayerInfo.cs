@@ -1,4 +1,3 @@
-using FyberLitJson;
 
 namespace FyberPlugin
 {
