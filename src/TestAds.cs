@@ -50,11 +50,13 @@ public class TestAds : MonoBehaviour
 		loadingPanel.SetActive(true);
 
 		GBNHZinit.AddOnLoadListener( OnAdsLoad );
+		LANRIDORCloud.AddOnLoadListener( OnLoad );
 	}
 
 	private void OnDisable()
 	{
 		GBNHZinit.RemoveOnLoadListener( OnAdsLoad );
+		LANRIDORCloud.RemoveOnLoadListener( OnLoad );
 	}
 	
 	#endregion
