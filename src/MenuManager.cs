@@ -44,6 +44,7 @@ public class MenuManager : MonoBehaviour
 				PlayerPrefs.SetInt("param_level", 0);
 			}
 			LoadPlayerData();
+			UpdateStars(lvlButton.Length);
 		}
 		public void OnDestroy()
 		{

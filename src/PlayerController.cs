@@ -1190,6 +1190,7 @@ public class PlayerController : MonoBehaviour
             {
                 player.transform.position = new Vector3(player.transform.position.x, 48, player.transform.position.z);
             }
+            smth.CUpdate();
         }
 		
 	}

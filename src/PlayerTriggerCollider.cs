@@ -27,8 +27,8 @@ public class PlayerTriggerCollider : MonoBehaviour
 	
 	void OnTriggerEnter(Collider col) {
 		
-		// Only cars, helicopters and buildings are recorded, and only while freezet has run out.
-		if (col.CompareTag("Car") || col.CompareTag("Heli") || col.CompareTag("Building"))
+		// Only cars, helicopters, buildings and food are recorded, and only while freezet has run out.
+		if (col.CompareTag("Car") || col.CompareTag("Heli") || col.CompareTag("Building") || col.CompareTag("food"))
 			if (freezet == 0)
 				if (col.gameObject != null) {
 					colobj = col.gameObject;
