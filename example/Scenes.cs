@@ -213,7 +213,7 @@ public static class Scenes
 		// The world.
 		Box(Obj("Terrain", null, 0, Ground - 5, 0), 400, 10, 350);
 		Box(Obj("LakeBed", null, 0, 43, 225), 400, 10, 100);
-		Box(Obj("DeadZone", null, 0, Ground + 1.5f, 176, "DeadForAnimal"), 400, 2, 4, true);
+		Box(Obj("DeadZone", null, 0, Ground, 176, "DeadForAnimal"), 400, 1.1f, 4, true, 0.85f);
 		Obj("_Bots");
 
 		// The player, and the GameManager that drives it.
@@ -354,7 +354,7 @@ public static class Scenes
 		Bot(Obj("BotZebra", animals, -0.5f, Ground, 16), 10, 0.2f);
 		Bot(Obj("BotZebra", animals, 0.5f, Ground, 20), 10, 0.2f).transform.rotation = Quaternion.Euler(0, 180, 0);
 		float[][] pen = { new[] { 0f, 13, 4, 0.5f }, new[] { 0f, 23, 4, 0.5f }, new[] { -2f, 18, 0.5f, 10 }, new[] { 2f, 18, 0.5f, 10 } };
-		foreach (float[] w in pen) Box(Obj("BotBorder", animals, w[0], Ground + 1.5f, w[1], "BotBorder"), w[2], 2, w[3], true);
+		foreach (float[] w in pen) Box(Obj("BotBorder", animals, w[0], Ground, w[1], "BotBorder"), w[2], 1.1f, w[3], true, 0.85f);
 		BotController wiz = Bot(Obj("Monk3", animals, 0, Ground, 120), 30, 0.2f);
 		wiz.isWiz = true;
 		wiz.ElecktricMagic = spell;
@@ -383,7 +383,7 @@ public static class Scenes
 		CarWaypoint[] wps = ways.Select((w, i) => {
 			GameObject wp = Obj("Waypoint" + i, cw.gameObject, w[0], Ground, w[1], "CarWaypoint");
 			wp.AddComponent<MeshRenderer>();
-			Box(wp, 4, 3, 4, true, 2);
+			Box(wp, 4, 0.9f, 4, true, 0.95f);
 			return wp.AddComponent<CarWaypoint>();
 		}).ToArray();
 		for (int i = 0; i < wps.Length; i++) wps[i].Ways = new[] { wps[(i + 1) % wps.Length].transform };
