@@ -63,9 +63,16 @@ public static class Program
 		GameObject go = Host.FindAny(objectName);
 		if (go == null) throw new CommandException("no object named " + objectName);
 		if (typeName == "GameObject") return go;
-		Component c = Host.Components(go).FirstOrDefault(x => x.GetType().Name == typeName);
+		Component c = Host.Components(go).FirstOrDefault(x => IsA(x.GetType(), typeName));
 		if (c == null) throw new CommandException(objectName + " has no component " + typeName);
 		return c;
+	}
+
+	/// <summary>The class or one it derives from, as GetComponent finds it.</summary>
+	static bool IsA(Type t, string name)
+	{
+		for (; t != null; t = t.BaseType) if (t.Name == name) return true;
+		return false;
 	}
 
 	static void Call(string objectName, string typeMethod, string[] args)

@@ -225,7 +225,8 @@ public static class Scenes
 		mesh.AddComponent<Animation>();
 		GameObject feet = Obj("Ground", player);
 		Ground ground = feet.AddComponent<Ground>();
-		Box(feet, 0.8f, 0.4f, 0.8f, true);
+		// Reaches into what the player stands on, not into bodies resting beside it.
+		Box(feet, 0.8f, 0.25f, 0.8f, true, -0.175f);
 		GameObject front = Obj("PlayerTriggerCollider", player, 0, 1, 2);
 		front.AddComponent<PlayerTriggerCollider>();
 		Box(front, 2, 2, 2, true);
