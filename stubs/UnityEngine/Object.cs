@@ -41,8 +41,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject go = (GameObject)(Object)original;
-			return (T)(Object)Host.Clone(go, position, rotation);
+			return (T)(Object)Host.Clone((GameObject)(Object)original, position, rotation);
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>
