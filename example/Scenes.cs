@@ -345,6 +345,7 @@ public static class Scenes
 		Env env = Obj("Env").AddComponent<Env>();
 		env.rain = rainDrop;
 		DayNight dn = Obj("DayNight").AddComponent<DayNight>();
+		dn.gt = 14 * 60;
 		dn.sun = Obj("Sun").AddComponent<Light>();
 		dn.txt = Label("TextTime", screenGame);
 		dn.txtb = Label("TextTimeB", screenGame);
@@ -393,7 +394,7 @@ public static class Scenes
 		float[][] blocks = { new[] { -20f, 30 }, new[] { 20f, 30 }, new[] { 25f, -15 }, new[] { 150f, 100 } };
 		foreach (float[] b in blocks) {
 			GameObject bl = Obj("Building", null, b[0], Ground, b[1], "Building");
-			Box(bl, 6, 10, 6, false, 5);
+			Box(bl, 6, 30, 6, false, 15);
 			bl.AddComponent<Building>().ExplodeFX = smoke;
 		}
 		GameObject house = Obj("House", null, -30, Ground, -10, "Hous");
