@@ -14,6 +14,6 @@ public class Bar : MonoBehaviour {
 	
 	public void SetCurrent(int c) {
 		pcur = Mathf.Clamp(c, 0, pmax);
-		ind.localScale = new Vector3(pmax > 0 ? pcur / (float)pmax : 0f, 1, 1);
+		ind.localScale = new Vector3(pcur / (float)pmax, 1, 1);
 	}
 }
