@@ -32,10 +32,9 @@ namespace UnityEngine
 		internal Vector3 Max { get { return transform.TransformPoint(center) + Half; } }
 		Vector3 Half { get { Vector3 s = Vector3.Scale(size, transform.lossyScale) / 2f; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); } }
 
-		internal bool Overlaps(BoxCollider o)
+		internal static bool Overlap((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b)
 		{
-			Vector3 a0 = Min, a1 = Max, b0 = o.Min, b1 = o.Max;
-			return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
+			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
 		}
 	}
 
@@ -103,13 +102,14 @@ namespace UnityEngine
 			foreach (Rigidbody rb in live.SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 				rb.Move(dt, statics);
 
+			Dictionary<BoxCollider, (Vector3, Vector3)> bounds = cols.ToDictionary(c => c, c => (c.Min, c.Max));
 			HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++) {
 					BoxCollider a = cols[i], b = cols[j];
 					Rigidbody ra = body[a], rb = body[b];
 					if ((ra == null && rb == null) || (!a.isTrigger && !b.isTrigger) || (ra != null && ra == rb)) continue;
-					if (a.Overlaps(b)) now.Add((a, b));
+					if (BoxCollider.Overlap(bounds[a], bounds[b])) now.Add((a, b));
 				}
 			foreach (var p in now.Where(p => !touching.Contains(p)).ToList()) Send(p, "OnTriggerEnter");
 			foreach (var p in touching.Where(p => !now.Contains(p)).ToList())
