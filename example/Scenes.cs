@@ -324,6 +324,7 @@ public static class Scenes
 		Host.SetField(sf, "target", player.transform);
 		Host.SetField(sf, "rotationDamping", 3f);
 		Host.SetField(sf, "heightDamping", 2f);
+		Host.SetField(sf, "height", 1.5f);
 		cam.AddComponent<CameraSetPos>();
 		UnderWater uw = cam.AddComponent<UnderWater>();
 		uw.waterHeight = Water;

@@ -55,8 +55,8 @@ public class DayNight : MonoBehaviour {
         txtb.text = txt.text;
       }
 
-      // lt is 0 at noon (gt 720) and 2160 at midnight; e.g. 14:00 gives 120*3 = 360.
-      lt = Math.Abs(gt - 720)*3f;
+      // lt is 0 at midnight and 2160 at noon (gt 720); e.g. 14:00 gives (720-120)*3 = 1800.
+      lt = (720 - Math.Abs(gt - 720))*3f;
       if(env.on) {
           // The larger 450 divisor darkens the sun colour while it rains.
           cr = (55 + lt / 7f) / 450f;
@@ -92,7 +92,7 @@ public class DayNight : MonoBehaviour {
       cg = col.g * 256;
       cb = col.b * 256;
       sun.color = col;
-      // Stronger at night in this formula: from 0.17 at noon up to 1.25 at midnight.
+      // From 0.17 at midnight up to 1.25 at noon.
       ca = 0.17f + lt/2000f;
       sun.intensity = ca;
 

@@ -1170,7 +1170,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	void LateUpdate () 
     {
-        // Если состояние игры в "Act"
+        // Если состояние игры в "Play"
         if(gm.gameState == GameManager.GameState.Play)
         {
             // Order matters: the joystick is read first, stats then eating, then movement and

@@ -320,7 +320,10 @@ public class WorldTests
 		Env env = World.Get<Env>("Env");
 		dn.gt = 720;
 		World.Run(1 / 60f);
-		// noon, dry: the 256 divisor
+		Assert.Equal(1.25f, dn.sun.intensity, 4);
+		dn.gt = 0;
+		World.Run(1 / 60f);
+		// midnight, dry: the 256 divisor
 		Near(new Color(55 / 256f, 55 / 256f, 60 / 256f), dn.sun.color);
 		Assert.Equal(0.17f, dn.sun.intensity, 4);
 		Near(new Color(0.2f, 0.2f, 0.2f), RenderSettings.ambientLight);
@@ -349,7 +352,7 @@ public class WorldTests
 		World.Run(3);
 		Transform cam = World.Find("Camera").transform, pl = World.Player;
 		Vector3 back = cam.position - pl.position;
-		Assert.Equal(5, back.y, 1);
+		Assert.Equal(1.5f, back.y, 1);
 		back.y = 0;
 		Assert.Equal(10, back.magnitude, 2);
 		Vector3 f = pl.forward;
