@@ -29,8 +29,10 @@ public class BotCar : MonoBehaviour {
 	}
 	
 	public void Damage(int d) {
+		// Destroy waits for the end of the frame: a wrecked car takes no further hit, so the
+		// counters and XP apply once.
+		if (Health <= 0) return;
 		Health -= d;
-		// Health is clamped at zero and the car destroyed, so the counters and XP apply once.
 		if (Health <= 0) {
 			Health = 0;
 			Instantiate(ExplodeFX, transform.position + new Vector3(0f,1f,0f), Quaternion.identity);

@@ -23,6 +23,8 @@ public class Building : MonoBehaviour {
 					
 									
 	public void Damage(int d) {
+		// Destroy waits for the end of the frame: a fallen building takes no further hit.
+		if (Health < 0) return;
 		Health -= d;
 		
 		Instantiate(ExplodeFX, transform.position, Quaternion.identity);

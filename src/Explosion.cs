@@ -44,14 +44,14 @@ public class Explosion : MonoBehaviour {
 	
 	void  Update (){
 		t -= Time.deltaTime;
-		// Once collapsing, this block runs every frame. counterHouses rises and the house sinks
-		// 0.02 per frame until t reaches zero.
+		// Once collapsing, this block runs every frame. The house sinks 0.02 per frame until t
+		// reaches zero, then counterHouses rises once.
 		if (count >= 5){
-			GameObject.Find("GameManager").GetComponent<PlayerController>().counterHouses++;
 			House.transform.localPosition -= new Vector3(0, 0.02f,0); 
-			// Integer Random.Range(-1, 1) yields only -1 or 0, so the tilt drifts one way.
-			House.transform.eulerAngles = new Vector3(House.transform.eulerAngles.x + Random.Range(-1, 1), House.transform.eulerAngles.y, House.transform.eulerAngles.z);
+			// Integer Random.Range(-1, 2) yields -1, 0 or 1, so the tilt jitters.
+			House.transform.eulerAngles = new Vector3(House.transform.eulerAngles.x + Random.Range(-1, 2), House.transform.eulerAngles.y, House.transform.eulerAngles.z);
 			if (t <= 0){
+				GameObject.Find("GameManager").GetComponent<PlayerController>().counterHouses++;
 				GameObject.Find("GameManager").GetComponent<GameManager>().playerInfo.XP += 50;
 				Destroy (gameObject);
 			}

@@ -103,7 +103,7 @@ public class MenuManager : MonoBehaviour
 			if (levelID <= playerInfo.LevelEnded + 1 && levelID <= playerInfo.LevelMax){
 				playerInfo.LevelCurrent = levelID;
 				SavePlayerData();
-				textLoading.GetComponent<Text>().enabled = true;
+				textLoading.SetActive(true);
 				Debug.Log("Level " + levelID + " loaded");
 				Application.LoadLevel("game");
 			}

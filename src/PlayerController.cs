@@ -273,12 +273,12 @@ public class PlayerController : MonoBehaviour
         }
 
         // A missing PlayerPrefs key reads as 0, so a fresh save falls back to 100 for both the
-        // maximums and the evolve sliders. healthCurrent and energyCurrent take the raw stored
-        // values, and those are still 0 at this point.
+        // maximums and the evolve sliders. healthCurrent and energyCurrent start full, at the
+        // stored maximum or 100.
         healthMax = PlayerPrefs.GetInt("healthMax");
         energyMax = PlayerPrefs.GetInt("energyMax");
-        healthCurrent = PlayerPrefs.GetInt("healthMax");
-        energyCurrent = PlayerPrefs.GetInt("energyMax");
+        healthCurrent = PlayerPrefs.GetInt("healthMax", 100);
+        energyCurrent = PlayerPrefs.GetInt("energyMax", 100);
         barHealthE.value = PlayerPrefs.GetInt("healthMax");
         barEnergyE.value = PlayerPrefs.GetInt("energyMax");
         if(healthMax == 0)

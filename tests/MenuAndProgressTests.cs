@@ -226,8 +226,9 @@ public class MenuAndProgressTests
 	{
 		World.Load("game", ("money", 1000), ("PLEVEL", 3));
 		World.Run(0.1f);
-		// No healthMax is saved yet, so the start counts as after a death: one level down.
-		Assert.Equal(2, World.GM.playerInfo.PLEVEL);
+		// No healthMax is saved yet: a first start is full, not as after a death.
+		Assert.Equal(3, World.GM.playerInfo.PLEVEL);
+		Assert.Equal(new[] { 100, 100, 40 }, new[] { World.PLC.healthCurrent, World.PLC.energyCurrent, World.PLC.foodCurrent });
 		// The evolve screen, where the upgrades are bought, is opened by a button.
 		World.Ui(() => World.Find("EvolveScreen").SetActive(true));
 		World.Ui(() => World.PLC.BuyXP("health"));
@@ -240,9 +241,9 @@ public class MenuAndProgressTests
 		GameManager.PlayerData info = World.GM.playerInfo;
 		Assert.Equal(500, info.XP);
 		Assert.Equal(500, PlayerPrefs.GetInt("XP"));
-		Assert.Equal(2, info.PLEVEL);
+		Assert.Equal(3, info.PLEVEL);
 		Assert.Equal(50, info.PHEALTH);
-		Assert.Equal(75, info.PENERGY);
+		Assert.Equal(80, info.PENERGY);
 		Assert.Equal(50, info.PFOOD);
 		Assert.Equal(105, World.PLC.healthMax);
 		Assert.Equal(105, World.PLC.healthCurrent);

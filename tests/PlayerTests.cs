@@ -54,10 +54,16 @@ public class PlayerTests
 	public void JoystickWalksAndTurnsThePlayerRunningSpendsEnergyAndRestRegainsItUpToTheMaximum()
 	{
 		LoadInField();
+		PLC.energyCurrent = 30;
 		int energy = PLC.energyCurrent;
+		// a road slab in the ground, crossed while the terrain stays underfoot
+		BoxCollider road = new GameObject("Road").AddComponent<BoxCollider>();
+		road.transform.position = new Vector3(-120, 49.9f, -139);
+		road.size = new Vector3(4, 0.2f, 1);
 		World.GM.SetJoy(new Vector2(0, 1));
 		World.Run(1);
-		// (energy / 16 + 4) / 2 units a second, about 2.9 at energy 28 to 31
+		Assert.Equal(PlayerController.AnimalType.GROUNDANIMAL, PLC.animalType);
+		// (energy / 16 + 4) / 2 units a second, about 2.9 at energy 27 to 30
 		Assert.InRange(World.Player.position.z, -137.2f, -137f);
 		Assert.Equal(-120, World.Player.position.x, 3);
 		Assert.Equal(PlayerController.AnimType.RUN, PLC.animType);
@@ -206,7 +212,7 @@ public class PlayerTests
 		Host.Step(2);
 		Assert.True(Shown("EatBtn"));
 		Assert.True(zebra != null);
-		Assert.Equal(25, PLC.foodCurrent);
+		Assert.Equal(40, PLC.foodCurrent);
 
 		// A stick held off centre but short of running keeps energy still while eating.
 		World.GM.SetJoy(new Vector2(0, 0.1f));
@@ -216,7 +222,7 @@ public class PlayerTests
 		Assert.True(zebra == null);
 		Assert.Equal(health + 8, PLC.healthCurrent);
 		Assert.Equal(energy + 8, PLC.energyCurrent);
-		Assert.Equal(35, PLC.foodCurrent);
+		Assert.Equal(50, PLC.foodCurrent);
 		Assert.Equal(xp + 20, XP);
 		Assert.False(Shown("EatBtn"));
 	}
@@ -292,17 +298,17 @@ public class PlayerTests
 	[Fact]
 	public void HudBarsCountersAndJoystickFollowThePlayer()
 	{
-		// A save without healthMax loads as after a death: level 3 drops to 2.
 		World.Load("game", ("money", 1234), ("PLEVEL", 3));
 		Host.Step(1);
 		Bar health = World.Get<Bar>("BarHealth"), food = World.Get<Bar>("BarFood");
-		Assert.Equal(25, health.pcur);
-		Assert.Equal(0.25f, health.ind.localScale.x, 4);
+		Assert.Equal(100, health.pcur);
+		Assert.Equal(40, food.pcur);
+		Assert.Equal(0.4f, food.ind.localScale.x, 4);
 		Assert.Equal(PLC.energyCurrent, World.Get<Bar>("BarEnergy").pcur);
 		Assert.Equal(100, World.Get<Bar>("BarOO").pcur);
 		Assert.Equal("1234", Label("CounterXP"));
 		Assert.Equal("1234", Label("CounterXP1"));
-		Assert.Equal("2", Label("CounterLevel"));
+		Assert.Equal("3", Label("CounterLevel"));
 		Assert.Equal(0, World.Get<GUITexture>("SingleJoyBack").color.a);
 
 		PLC.healthCurrent = 150;
@@ -330,8 +336,8 @@ public class PlayerTests
 
 		p = World.Player.position;
 		World.GM.SetJoy(new Vector2(0, 1));
-		World.Run(0.5f);
-		Assert.Equal(p.z + 2.5f, World.Player.position.z, 3);
+		World.Run(0.25f);
+		Assert.Equal(p.z + 1.25f, World.Player.position.z, 3);
 		Assert.True(World.Player.position.y > p.y);
 	}
 
@@ -347,16 +353,16 @@ public class PlayerTests
 		Assert.True(Shown("BarOO"));
 		Assert.InRange(AirTick(), 44, 46);
 		Assert.Equal(1, PLC.airCurrent);
-		Assert.Equal(25, PLC.healthCurrent);
+		Assert.Equal(100, PLC.healthCurrent);
 		// Below 20 air each tick flashes both faders at their intensity.
 		Assert.Equal(0.8f, World.Get<Image>("FadeRed").color.a, 4);
 		Assert.Equal(0.8f, World.Get<Image>("FadeRedOO").color.a, 4);
 		AirTick();
 		Assert.Equal(0, PLC.airCurrent);
-		Assert.Equal(23, PLC.healthCurrent);
+		Assert.Equal(98, PLC.healthCurrent);
 		World.Run(0.77f);
 		Assert.Equal(0, PLC.airCurrent);
-		Assert.Equal(21, PLC.healthCurrent);
+		Assert.Equal(96, PLC.healthCurrent);
 
 		World.Player.position = new Vector3(-100, 50, 160);
 		Host.Step(1);

@@ -66,7 +66,8 @@ public class WorldTests
 		World.Player.position = new Vector3(0, 50, 70);
 		// the spell flies 50 units at 10 a second; the next one is cast 5 s after the first
 		World.Run(5.5f);
-		Assert.Equal(10, World.PLC.healthCurrent);
+		Assert.Equal(85, World.PLC.healthCurrent);
+		World.PLC.healthCurrent = 10;
 		World.Run(5);
 		Assert.Equal(GameManager.GameState.Lose, World.GM.gameState);
 		Assert.True(World.Find("LoseScreen").activeSelf);
@@ -116,8 +117,8 @@ public class WorldTests
 		Vector3 toPlayer = World.Player.position - z.transform.position;
 		toPlayer.y = 0;
 		Near(toPlayer / toPlayer.magnitude, z.transform.forward, 0.02f);
-		for (int i = 0; i < 1200 && World.PLC.healthCurrent == 25; i++) World.Run(1 / 60f);
-		Assert.Equal(22, World.PLC.healthCurrent);
+		for (int i = 0; i < 1200 && World.PLC.healthCurrent == 100; i++) World.Run(1 / 60f);
+		Assert.Equal(97, World.PLC.healthCurrent);
 		Assert.True(World.PLC.FadeRed.GetComponent<FadeRed>().on);
 		Assert.True((z.head.transform.position - World.Player.position).sqrMagnitude < 9);
 	}
@@ -187,7 +188,8 @@ public class WorldTests
 		BotCar front = World.Get<PlayerTriggerCollider>("PlayerTriggerCollider").colobj.GetComponent<BotCar>();
 		Near(ways[0], front.transform.position, 0.01f);
 		int type = front.CarType;
-		World.Ui(() => World.PLC.PlayerAttack());
+		// a punch and a fireball in the same frame
+		World.Ui(() => { World.PLC.PlayerAttack(); front.Damage(100); });
 		Assert.True(front == null);
 		int[] counters = { cw.MissionWhiteCarCounter, cw.MissionGreyCarCounter, cw.MissionYellowCarCounter, cw.MissionRedCarCounter };
 		Assert.Equal(1, counters[type - 1]);
@@ -259,7 +261,7 @@ public class WorldTests
 		World.Run(2.1f);
 		Assert.Null(World.Find("SmokeFX(Clone)"));
 		Assert.False(b == null);
-		World.Ui(() => b.Damage(100));
+		World.Ui(() => { b.Damage(100); b.Damage(100); });
 		Assert.True(b == null);
 		Assert.Equal(1, World.Get<CarWaypointsDrawLines>("CarWaypoints").MissionBuildingCounter);
 		Assert.Equal(20, World.GM.playerInfo.XP);
@@ -293,6 +295,7 @@ public class WorldTests
 		Assert.False(house == null);
 		World.Run(1.2f);
 		Assert.True(house == null);
+		Assert.Equal(1, World.PLC.counterHouses);
 		Assert.Equal(50, World.GM.playerInfo.XP);
 	}
 
