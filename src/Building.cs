@@ -28,7 +28,7 @@ public class Building : MonoBehaviour {
 		Health -= d;
 		
 		Instantiate(ExplodeFX, transform.position, Quaternion.identity);
-		transform.Rotate((float)Random.Range(-15,15),0f,0f);
+		transform.Rotate(Random.Range(-15,15),0f,0f);
 		// Each hit sinks it by Height and tilts it by -15 to 14 degrees.
 		transform.position -= new Vector3(0f,Height,0f);
 		

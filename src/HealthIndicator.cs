@@ -34,7 +34,7 @@ public class HealthIndicator : MonoBehaviour
     private void Update() {
 
         if(house) {
-            proc = Exp.houseHeatlth/(float)houseMax;
+            proc = Exp.houseHeatlth/houseMax;
             if(proc < 0){
                 proc = 0;
             }

@@ -8,7 +8,7 @@ public class Init : MonoBehaviour
    {
 		// Instantiated copies are not kept anywhere.
 		foreach(GameObject p in prefs) {
-			GameObject go = (GameObject)Instantiate(p);			
+			Instantiate(p);			
         }
 		
 	}

@@ -148,7 +148,6 @@ public class PlayerController : MonoBehaviour
     {
         gm = GetComponent<GameManager>();
         animals = GameObject.FindGameObjectsWithTag("Animal");
-        int lvl = gm.playerInfo.LevelCurrent;
         if (PlayerPrefs.HasKey("Tut"))
         {
             GameObject.Find("TUTOR1").SetActive(false);
